@@ -34,6 +34,15 @@ namespace RCAddInMouseWheelCS
     {
       this.CurrentDrawingChanged -= new RootPro.RootProCAD.CurrentDrawingChangedEventHandler(this.app_CurrentDrawingChanged);
       this.DocumentActivated -= new RootPro.RootProCAD.DocumentEventHandler(this.app_DocumentActivated);
+
+      if (this.pnwTabView.Handle != System.IntPtr.Zero)
+      {
+        this.pnwTabView.ReleaseHandle();
+      }
+      if (this.pnwRPMain.Handle != System.IntPtr.Zero)
+      {
+        this.pnwRPMain.ReleaseHandle();
+      }
     }
 
     private void app_CurrentDrawingChanged(object sender, RootPro.RootProCAD.CurrentDrawingChangedEventArgs e)

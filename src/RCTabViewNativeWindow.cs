@@ -14,7 +14,7 @@ namespace RCAddInMouseWheelCS
       {
         // The wheel delta is the signed high word of WParam; casting to Int16 keeps its sign, so
         // 120 and -120 come back as written.
-        System.Int16 LoWord = (System.Int16)((int)m.WParam >> 16);
+        System.Int16 LoWord = (System.Int16)((int)(long)m.WParam >> 16);
 
         System.Int16 product;
         if (LoWord < 0)
@@ -28,7 +28,7 @@ namespace RCAddInMouseWheelCS
 
         // The low word keeps the modifier key flags; only the high word is replaced with the
         // negated delta before the view sees it.
-        m.WParam = (System.IntPtr)((int)m.WParam & 0xffff | (product << 16));
+        m.WParam = (System.IntPtr)((int)(long)m.WParam & 0xffff | (product << 16));
       }
 
       base.WndProc(ref m);
