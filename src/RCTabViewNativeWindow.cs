@@ -14,21 +14,21 @@ namespace RCAddInMouseWheelCS
       {
         // The wheel delta is the signed high word of WParam; casting to Int16 keeps its sign, so
         // 120 and -120 come back as written.
-        System.Int16 LoWord = (System.Int16)((int)(long)m.WParam >> 16);
+        System.Int16 delta = (System.Int16)((int)(long)m.WParam >> 16);
 
-        System.Int16 product;
-        if (LoWord < 0)
+        System.Int16 reversedDelta;
+        if (delta < 0)
         {
-          product = (System.Int16)System.Math.Abs(LoWord);
+          reversedDelta = System.Math.Abs(delta);
         }
         else
         {
-          product = (System.Int16)(-1 * LoWord);
+          reversedDelta = (System.Int16)(-1 * delta);
         }
 
         // The low word keeps the modifier key flags; only the high word is replaced with the
         // negated delta before the view sees it.
-        m.WParam = (System.IntPtr)((int)(long)m.WParam & 0xffff | (product << 16));
+        m.WParam = (System.IntPtr)((int)(long)m.WParam & 0xffff | (reversedDelta << 16));
       }
 
       base.WndProc(ref m);
