@@ -15,7 +15,7 @@ namespace RCAddInMouseWheelCS
     private void AppAddIn_Startup(object sender, System.EventArgs e)
     {
       this.pnwTabView = new RCTabViewNativeWindow();
-      this.pnwRPMain = new RCMainNativeWindow((this));
+      this.pnwRPMain = new RCMainNativeWindow(this);
 
       this.DocumentActivated += new RootPro.RootProCAD.DocumentEventHandler(this.app_DocumentActivated);
       this.CurrentDrawingChanged += new RootPro.RootProCAD.CurrentDrawingChangedEventHandler(this.app_CurrentDrawingChanged);
