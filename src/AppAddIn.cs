@@ -48,7 +48,7 @@ namespace RCAddInMouseWheelCS
     private void app_CurrentDrawingChanged(object sender, RootPro.RootProCAD.CurrentDrawingChangedEventArgs e)
     {
       if (this.pnwRPMain.Handle != System.IntPtr.Zero)
-      {//pnwRPMインスタンス生成時にAssignHandleでpnwRPMにWndProcが割り当てられる
+      {//pnwRPMainインスタンス生成時にAssignHandleでpnwRPMainにWndProcが割り当てられる
         this.pnwRPMain.ReleaseHandle();
       }
       
@@ -56,10 +56,10 @@ namespace RCAddInMouseWheelCS
       {//アクティブ図の場合
         
         if (this.pnwTabView.Handle != System.IntPtr.Zero)
-        {//pnwTbVウインドウにWndProcが割り当てられている可能性があるか判定
+        {//pnwTabViewウインドウにWndProcが割り当てられている可能性があるか判定
           this.pnwTabView.ReleaseHandle();
         }
-        //ReleaseHandle処理の後にpnwTbvにWndProcを割り当てる条件判定
+        //ReleaseHandle処理の後にpnwTabViewにWndProcを割り当てる条件判定
         this.pnwTabView.AssignHandle(this.ActiveTabView.WindowHandle);
       }
       else
@@ -73,7 +73,7 @@ namespace RCAddInMouseWheelCS
     {
 
       if (this.pnwRPMain.Handle != System.IntPtr.Zero)
-      {//pnwRPMインスタンス生成時にAssignHandleでpnwRPMにWndProcが割り当てられている
+      {//pnwRPMainインスタンス生成時にAssignHandleでpnwRPMainにWndProcが割り当てられている
         this.pnwRPMain.ReleaseHandle();
       }
 
